@@ -722,7 +722,7 @@ void GetNitroButtonInput()
 			if(ShiftPointPhase == 6)
 				singletonObj.isPefectStart = 1;
 		}
-			PlayerObj.SetGearChangeStatus(ShiftPointPhase);
+			PlayerObj.SetPlayerGearChangeStatus(ShiftPointPhase);
 	    	GearChangeStatusEffectObj.GetComponent<GearChangeStatusEffect>().ShowGearChangeStatus(ShiftPointPhase);
 	}
 	

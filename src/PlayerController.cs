@@ -31,7 +31,7 @@ public class PlayerController : CarController {
 				WheelActions(carSpecObj.GetWheelObj_FL() , true);
 				WheelActions(carSpecObj.GetWheelObj_FR() , true);
 				
-				WheelActions(carSpecObj.GetWheelObj_RL() , true);
+				WheelActions(carSpecObj.GetWheelObj_RL() , false);
 				WheelActions(carSpecObj.GetWheelObj_RR() , false);
 				
 			}

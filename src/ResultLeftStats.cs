@@ -71,7 +71,7 @@ public class ResultLeftStats : MonoBehaviour
     if (singletonObj.isPlayerFirst) {
       if (singletonObj.GetUserSelectedMode () == 0) {
         singletonObj.SetNumberOfOpponentsDefeated (singletonObj.GetNumberOfOpponentsDefeated () + 1);
-        int NumberOfOpponentsDefeated = singletonObj.GetNumberOfOpponentsDefeated () + 1;
+        int NumberOfOpponentsDefeated = singletonObj.GetNumberOfOpponentsDefeated ();
         string OpponentDefeatedFlurryEvents = "Times Gangster " + NumberOfOpponentsDefeated + " Defeated";
         FlurryManager.FlurryManagerObj.LogCustomEvent (OpponentDefeatedFlurryEvents);
       }

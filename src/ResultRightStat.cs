@@ -37,8 +37,8 @@ public class ResultRightStat : MonoBehaviour
     PerfectStartText.text = string.Empty + GetPerfectStartAmount ();
     PerfectShiftText.text = string.Empty + GetPerfectShiftAmount ();
     GoodShiftText.text = string.Empty + GetGoodShiftAmount ();
-    // The sum of the four displayed lines. E.g. reward 1000, base 1000, a perfect start and
-    // NumberOfPerfectShifts 3 give 1000+70+42+36 = 1148.
+    // The sum of the four displayed lines. E.g. reward 1000, base 1000, a perfect start, 3 perfect
+    // shifts and 3 good shifts give 1000+70+42+36 = 1148.
     totalAmount = GetRewardAmount () + GetPerfectStartAmount () + GetPerfectShiftAmount () + GetGoodShiftAmount ();
     Total.text = string.Empty + totalAmount;
     singletonObj.isResultTutorialShown = false;
@@ -162,7 +162,7 @@ public class ResultRightStat : MonoBehaviour
   }
   public int GetGoodShiftAmount ()
   {
-    return (int)(singletonObj.NumberOfPerfectShifts * (GetOtherEelementsReward () * 0.012f));
+    return (int)(singletonObj.NumberOfGoodShifts * (GetOtherEelementsReward () * 0.012f));
   }
 
   int GetOtherEelementsReward ()
