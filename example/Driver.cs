@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class Driver
 {
-	readonly Options options;
+	public readonly Options Options;
 	bool touching, lightsSeenOff;
 	Vector2 touchAt;
 	public int RacesStarted;
 	/// <summary>Set when the player has nothing left to do.</summary>
 	public bool Done;
 
-	public Driver(Options options) { this.options = options; }
+	public Driver(Options options) { Options = options; }
 
 	public void Act()
 	{
@@ -34,7 +34,7 @@ public class Driver
 		else Input.SetTouches();
 	}
 
-	static Vector2 Center(GUITexture image)
+	public static Vector2 Center(GUITexture image)
 	{
 		return new Vector2(image.transform.position.x * Screen.width + image.pixelInset.x + image.pixelInset.width / 2,
 			image.transform.position.y * Screen.height + image.pixelInset.y + image.pixelInset.height / 2);
@@ -78,15 +78,15 @@ public class Driver
 	/// <summary>The share of max RPM to hold for the launch: in the perfect band, below it or past it.</summary>
 	float LaunchRevs()
 	{
-		return options.Shift == "early" ? 0.5f : options.Shift == "late" ? 0.9f : 0.7f;
+		return Options.Shift == "early" ? 0.5f : Options.Shift == "late" ? 0.9f : 0.7f;
 	}
 
 	/// <summary>Perfect: the last light turns green. Early: three lights lit, the last still off. Late: the last light red.</summary>
 	bool ShiftNow(HudController hud)
 	{
 		Texture last = hud.ShiftPointTextures[3].texture, third = hud.ShiftPointTextures[2].texture;
-		if (options.Shift == "early") return third == hud.ShiftPointColors[1] && last == hud.ShiftPointColors[0];
-		return last == hud.ShiftPointColors[options.Shift == "late" ? 3 : 2];
+		if (Options.Shift == "early") return third == hud.ShiftPointColors[1] && last == hud.ShiftPointColors[0];
+		return last == hud.ShiftPointColors[Options.Shift == "late" ? 3 : 2];
 	}
 
 	/// <summary>Once the reward lines are in: Restart until the chosen number of races has run, then Next.</summary>
@@ -95,7 +95,7 @@ public class Driver
 		ResultRightStat stat = GameObject.Find("BarStats").GetComponent<ResultRightStat>();
 		if (stat.Bars[stat.Bars.Length - 1].transform.position.x > stat.FinalXpos) return null;
 		ResultScreenManager screen = GameObject.Find("ResultScreenManager").GetComponent<ResultScreenManager>();
-		if (RacesStarted < options.Races && screen.RestartButton.enabled) return screen.RestartButton;
+		if (RacesStarted < Options.Races && screen.RestartButton.enabled) return screen.RestartButton;
 		if (screen.NextButton.enabled) return screen.NextButton;
 		Done = true;
 		return null;

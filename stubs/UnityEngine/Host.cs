@@ -52,6 +52,7 @@ namespace UnityEngine
 			PendingLevel = -1;
 			Application.loadedLevel = -1;
 			Time.timeScale = 1;
+			Input.SetTouches();
 		}
 
 		/// <summary>Ends the current level (its objects go, but those kept by DontDestroyOnLoad),
