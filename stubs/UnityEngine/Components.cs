@@ -45,7 +45,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool value; return bools.TryGetValue(name, out value) && value; }
 	}
 
 	public class Camera : Behaviour

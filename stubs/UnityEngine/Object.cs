@@ -32,8 +32,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (obj is GameObject) Host.DestroyTree((GameObject)obj);
-			else if (obj is Component) { obj.destroyed = true; ((Component)obj).gameObject.components.Remove((Component)obj); }
+			Host.DestroyTree((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)

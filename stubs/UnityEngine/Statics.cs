@@ -49,7 +49,6 @@ namespace UnityEngine
 	{
 		public static Matrix4x4 matrix;
 		public static Color color = Color.white;
-		public static int depth;
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
 

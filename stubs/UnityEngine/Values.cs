@@ -23,7 +23,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion
@@ -105,8 +104,7 @@ namespace UnityEngine
 	/// <summary>Seeded, so that a run can be repeated.</summary>
 	public static class Random
 	{
-		static System.Random generator = new System.Random(1);
-		public static int seed { set { generator = new System.Random(value); } }
+		static readonly System.Random generator = new System.Random(1);
 		/// <summary>max is excluded.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
