@@ -9,6 +9,7 @@ public class Driver
 	public readonly Options Options;
 	bool touching, lightsSeenOff;
 	Vector2 touchAt;
+	GUITexture touched;
 	public int RacesStarted;
 	/// <summary>Set when the player has nothing left to do.</summary>
 	public bool Done;
@@ -21,12 +22,13 @@ public class Driver
 		GUITexture target = Decide(out hold);
 		if (touching)
 		{
-			bool keep = hold && target != null && Center(target).x == touchAt.x && Center(target).y == touchAt.y;
+			bool keep = hold && target == touched;
 			Input.SetTouches(new Touch { position = touchAt, phase = keep ? TouchPhase.Stationary : TouchPhase.Ended });
 			touching = keep;
 		}
 		else if (target != null)
 		{
+			touched = target;
 			touchAt = Center(target);
 			touching = true;
 			Input.SetTouches(new Touch { position = touchAt, phase = TouchPhase.Began });
