@@ -110,7 +110,7 @@ public class GameManager : MonoBehaviour {
 					if(AiControllerRef.isFinishLineReached==false)
 					{
 						singletonObj.isPlayerFirst = true;
-						float ArcLen = GetAiCarObject().transform.position.z / (FinishLine.z - PlayerCarSpwanPos.position.z);
+						float ArcLen = (GetAiCarObject().transform.position.z - AiCarSpwanPos.position.z) / (FinishLine.z - PlayerCarSpwanPos.position.z);
 						
 						if(ArcLen < 0.85f)
 						{

@@ -53,8 +53,8 @@ public class HudController : MonoBehaviour
 	public GUITexture SpeedoMeterNeedleTexture;
 	
 	/// <summary>
-	/// Captured once when the component is created. Dial and needle sizes use these values, but
-	/// their positions read the live Screen size.
+	/// Read again on each OnGUI, so dial and needle sizes follow the live Screen size as their
+	/// positions do.
 	/// </summary>
 	private float ScreenHeight = Screen.height;
 	private float ScreenWidth = Screen.width;
@@ -319,8 +319,9 @@ void GetGearBoxInput()
 			}
 			
 			
-				// Off Android, any left click anywhere shifts up, with no hit test on the gearbox.
-				if(Application.platform != RuntimePlatform.Android) 
+				// Off Android, any left click anywhere shifts up, with no hit test on the gearbox. A
+				// touch is also seen as a click, so the click counts only while nothing is touched.
+				if(Application.platform != RuntimePlatform.Android && Input.touchCount == 0) 
 					{
 						if(Input.GetMouseButtonDown(0))
 								{
@@ -334,6 +335,7 @@ void GetGearBoxInput()
 											        AudioBuffer[3].Play();
 													PlayerObj.UpdateGearOnTouch(true);
 													ShowShiftPointMessage();
+													GearNumText.text = "" + (PlayerObj.GetCurrentGearNumber() + 1);
 												}
 										
 								}
@@ -500,6 +502,8 @@ void GetNitroButtonInput()
 	{
 		if(PlayerObj.isFinishLineCrossed() == false)
 		{	 
+			 ScreenWidth = Screen.width;
+			 ScreenHeight = Screen.height;
 			 float nWidth  = needleTex.width * (ScreenWidth / 1280);
              float nHeight = needleTex.height * (ScreenHeight / 720);
 		
@@ -808,9 +812,9 @@ void GetNitroButtonInput()
 				}
 	
 			
-			// Uses the player's raw z, not its distance from start, against 85 % of the track
-			// length. Once set, the flag stays set.
-			if((GameManagerObj.GetPlayerCarObject().transform.position.z / TotalDistance) >= 0.85)
+			// The player's distance from start against 85 % of the track length. Once set, the flag
+			// stays set.
+			if(((GameManagerObj.GetPlayerCarObject().transform.position.z - PlayerCarStartPos.z) / TotalDistance) >= 0.85)
 			{
 					isEightyPercentyDistanceCovered = true;
 			}

@@ -94,7 +94,7 @@ public class ResultLeftStats : MonoBehaviour
     if (singletonObj.AiCrossSpeedSixty > 0f) {
       StatsText [4].guiText.text = string.Empty + singletonObj.AiCrossSpeedSixty.ToString ("F2") + " s";
     } else {
-      StatsText [4].guiText.text = string.Empty;
+      StatsText [4].guiText.text = "  -";
     }
     if (singletonObj.AiCrossSpeedHundered > 0f) {
       StatsText [5].guiText.text = string.Empty + singletonObj.AiCrossSpeedHundered.ToString ("F2") + " s";

@@ -39,6 +39,29 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void OffAndroidATapIsAlsoAClickYetShiftsOneGearAndANitroTapNone()
+	{
+		Play.Until(Play.Start("--car 4"), () => Play.Spawned() && GameManager.isRaceStarted);
+		HudController hud = GameObject.Find("HUD").GetComponent<HudController>();
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		try
+		{
+			int gear = Play.Player.GetCurrentGearNumber();
+			Play.Tap(hud.GearBox);
+			Assert.Equal(gear + 1, Play.Player.GetCurrentGearNumber());
+			Play.Tap(hud.NitroButton);
+			Assert.Equal(gear + 1, Play.Player.GetCurrentGearNumber());
+			// A click with nothing touched, as on a desktop, still shifts.
+			Input.SetTouches();
+			Input.SetMouseButtonDown(0, true);
+			Host.RunFrame();
+			Input.SetMouseButtonDown(0, false);
+			Assert.Equal(gear + 2, Play.Player.GetCurrentGearNumber());
+		}
+		finally { Application.platform = RuntimePlatform.Android; }
+	}
+
+	[Fact]
 	public void CareerRaceTakesTheRivalsCarDistanceAndUpgrades()
 	{
 		// Gang 5: car 4, half mile, engine and turbo 5, Int_Ex 4, tyres 5, body 4, colour 5.

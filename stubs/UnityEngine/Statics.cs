@@ -22,7 +22,8 @@ namespace UnityEngine
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
+		/// <summary>As on a device, the first touch's Began is also a left click.</summary>
+		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button) || (button == 0 && touches.Length > 0 && touches[0].phase == TouchPhase.Began); }
 
 		public static void SetTouches(params Touch[] current) { touches = current; }
 		public static void SetMouseButtonDown(int button, bool down) { if (down) buttonsDown.Add(button); else buttonsDown.Remove(button); }
@@ -37,8 +38,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The game's target, so input comes as touches.</summary>
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		/// <summary>The game's target, so input comes as touches; the host may set another.</summary>
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static int loadedLevel { get; internal set; } = -1;
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void LoadLevel(int index) { Host.PendingLevel = index; }
