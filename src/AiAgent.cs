@@ -19,7 +19,7 @@ public class AiAgent : MonoBehaviour {
 	/// </summary>
 	public float GetAcceleration(){
 		float Power = CarProperties.BaseCarValues[CarID].Power;
-		return Power + Power * (0.015f * GangDetailsObj.GetEngineUpgradeLevel() + 0.007f * GangDetailsObj.GetTurboUpgradeLevel() + 0.003f * GangDetailsObj.GetInt_Ex_UpgradeLevell());
+		return Power + Power * (0.015f * GangDetailsObj.GetEngineUpgradeLevel() + 0.007f * GangDetailsObj.GetTurboUpgradeLevel() + 0.003f * GangDetailsObj.GetInt_Ex_UpgradeLevel());
 	}
 
 	/// <summary>

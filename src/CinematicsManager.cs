@@ -107,10 +107,10 @@ public class CinematicsManager : MonoBehaviour {
 					SceneIndex = Scenes.Length-1;
 					CinematicsCamera.transform.position = Scenes[SceneIndex].EndPosition.position;
 					CinematicsCamera.transform.camera.fieldOfView = Scenes[SceneIndex].StartFieldView;
-					Vector3 CameraLookAtObj = LookAtTransformObj.transform.position;
-					CameraLookAtObj.y += 2.2f;
-					CameraLookAtObj.z += 2.2f;
-					CinematicsCamera.transform.LookAt(CameraLookAtObj);
+					Vector3 CameraLookAtPos = LookAtTransformObj.transform.position;
+					CameraLookAtPos.y += 2.2f;
+					CameraLookAtPos.z += 2.2f;
+					CinematicsCamera.transform.LookAt(CameraLookAtPos);
 				}
 			}
 			if(isFadeIn){

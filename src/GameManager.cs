@@ -37,7 +37,7 @@ public class GameManager : MonoBehaviour {
 	private int SelectedTrackLength = 1;
 
 	private bool isResultSoundPlayed;
-	private bool isIntroTutorialShown,iFinishCameraActivated,isFinishMessageShown;
+	private bool isIntroTutorialShown,isFinishCameraActivated,isFinishMessageShown;
 	private bool isLoseGuideShown;
 	private bool isPlayerCarPictureCaptured,isAiCarPictureCaptured,isScreenCapturing;
 
@@ -104,17 +104,17 @@ public class GameManager : MonoBehaviour {
 					CameraManagerRef.DeregisterCameraEvents();
 
 					// The player finished first, so the AI time is estimated from its progress.
-					// With spawn z 0, finish z 400, AI at z 300 and a player time of 12 s: ArcLen
+					// With spawn z 0, finish z 400, AI at z 300 and a player time of 12 s: AiProgress
 					// 0.75, estimate 12*(2-0.75)=15 s. At 0.85 or more no estimate is made and the
 					// AI's own time is used.
 					if(AiControllerRef.isFinishLineReached==false)
 					{
 						singletonObj.isPlayerFirst = true;
-						float ArcLen = (GetAiCarObject().transform.position.z - AiCarSpwanPos.position.z) / (FinishLine.z - PlayerCarSpwanPos.position.z);
+						float AiProgress = (GetAiCarObject().transform.position.z - AiCarSpwanPos.position.z) / (FinishLine.z - PlayerCarSpwanPos.position.z);
 						
-						if(ArcLen < 0.85f)
+						if(AiProgress < 0.85f)
 						{
-							EstimatedAiFinishTime = playerControllerRef.GetFinishTime() * (2 - ArcLen);
+							EstimatedAiFinishTime = playerControllerRef.GetFinishTime() * (2 - AiProgress);
 						}
 					}
 					
@@ -123,8 +123,8 @@ public class GameManager : MonoBehaviour {
 				}
 				// The status line comes before the finish. Slow motion at 0.6 and the finish
 				// camera trigger once.
-				if(playerControllerRef.isStatusLineReached && !iFinishCameraActivated){
-					iFinishCameraActivated = true;
+				if(playerControllerRef.isStatusLineReached && !isFinishCameraActivated){
+					isFinishCameraActivated = true;
 					Time.timeScale = 0.6f;
 					CameraManagerRef.ActivateCamera(CameraManager.Index.Finisline_Forth);
 				}
@@ -179,8 +179,8 @@ public class GameManager : MonoBehaviour {
 		// Times are compared at 3 decimals, so 12.3451 and 12.3449 both read "12.345". A tie goes
 		// to the player, and the AI gets 0.001 s so it shows behind.
 		string PlayerFinishtime = "" + singletonObj.PlayerFinishTime.ToString("F3");
-		string AigFinishtime = "" + singletonObj.AiFinishTime.ToString("F3");
-		if(PlayerFinishtime == AigFinishtime){
+		string AiFinishtime = "" + singletonObj.AiFinishTime.ToString("F3");
+		if(PlayerFinishtime == AiFinishtime){
 			singletonObj.isPlayerFirst = true;
 			singletonObj.AiFinishTime+=0.001f;
 		}
@@ -265,8 +265,8 @@ public class GameManager : MonoBehaviour {
 		// The AI is spawned before the player.
 		SetupAiCar();
 		SetupPlayerCar();
-		var CameraTransform = Instantiate(CameraManagerObj, PlayerCarSpwanPos.position, PlayerCarSpwanPos.rotation)as GameObject;
-		CameraManagerRef = CameraTransform.GetComponent<CameraManager>();
+		var CameraObject = Instantiate(CameraManagerObj, PlayerCarSpwanPos.position, PlayerCarSpwanPos.rotation)as GameObject;
+		CameraManagerRef = CameraObject.GetComponent<CameraManager>();
 	}
 
 	void ActivateHUD()

@@ -28,10 +28,7 @@ public class GangDetails : MonoBehaviour {
 	public int GetTurboUpgradeLevel() {
 		return TurboUpgradeLevel;
 	}
-	/// <summary>
-	/// The name carries a doubled "l"; callers must use it as spelled.
-	/// </summary>
-	public int GetInt_Ex_UpgradeLevell() {
+	public int GetInt_Ex_UpgradeLevel() {
 		return Int_Ex_UpgradeLevel;
 	}
 	public int GetTyreUpgradeLevel() {

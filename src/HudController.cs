@@ -169,7 +169,7 @@ float counter=0;
 private bool isPedalReleased=false;
 
 private bool isCountDownStarted;
-private float PedalBlinkSpeed;
+private float PedalBlinkTime;
 ////////////////////////////////////////PEDAL INPUT /////////////////////////////
 void GetPedalInput()
 	{
@@ -237,21 +237,21 @@ void GetPedalInput()
 
 						if(Color_token == 1)
 							{
-								PedalBlinkSpeed+=Time.deltaTime;
+								PedalBlinkTime+=Time.deltaTime;
 								Pedal.color = Color.Lerp(Pedal.color, new Color((0.24609375f),(0.609375f),(0)), Time.deltaTime* 2);
-								if(PedalBlinkSpeed >= 1)	
+								if(PedalBlinkTime >= 1)	
 									{
-										PedalBlinkSpeed=0;
+										PedalBlinkTime=0;
 										Color_token = 2;
 									}
 							}
 						if(Color_token == 2)
 							{
-								PedalBlinkSpeed+=Time.deltaTime;
+								PedalBlinkTime+=Time.deltaTime;
 								Pedal.color = Color.Lerp(Pedal.color, new Color((0.5f),(0.5f),(0.5f)), Time.deltaTime* 2);
-								if(PedalBlinkSpeed >= 1)	
+								if(PedalBlinkTime >= 1)	
 									{
-										PedalBlinkSpeed=0;
+										PedalBlinkTime=0;
 										Color_token = 1;
 									}
 							}
@@ -570,7 +570,7 @@ void GetNitroButtonInput()
 	float MainShiftPoint = 0;
 	float FirstBulbLimit = 0;
 	float SecondBulbLimit = 0;
-	float ThirdBuldBulbLimit = 0;
+	float ThirdBulbLimit = 0;
 	float GoodBulbLimit = 0;
 	float PerfectBulbLimit = 0;
 
@@ -581,8 +581,8 @@ void GetNitroButtonInput()
 	{
 		// ShiftPointTextures needs at least four entries and ShiftPointColors at least four
 		// (indices 0–3). This holds even though the default arrays have length 1.
-		for(int offvalue = 0; offvalue < 4; offvalue++)
-				ShiftPointTextures[offvalue].texture  = ShiftPointColors[0];
+		for(int bulbIndex = 0; bulbIndex < 4; bulbIndex++)
+				ShiftPointTextures[bulbIndex].texture  = ShiftPointColors[0];
 		
 		ShiftPointPhase = 0;
 	}	
@@ -608,7 +608,7 @@ void GetNitroButtonInput()
 									
 					FirstBulbLimit 	      =  MainShiftPoint - 30;
 					SecondBulbLimit       =  MainShiftPoint - 25;
-					ThirdBuldBulbLimit    =  MainShiftPoint - 20;
+					ThirdBulbLimit    =  MainShiftPoint - 20;
 					GoodBulbLimit		  =  MainShiftPoint - 10;
 				}
 			}
@@ -623,7 +623,7 @@ void GetNitroButtonInput()
 						
 						FirstBulbLimit 	       =  MainShiftPoint - 25;
 						SecondBulbLimit       =  MainShiftPoint - 20;
-						ThirdBuldBulbLimit    =  MainShiftPoint - 15;
+						ThirdBulbLimit    =  MainShiftPoint - 15;
 						GoodBulbLimit		  =  MainShiftPoint - 8;
 					}
 			}
@@ -661,7 +661,7 @@ void GetNitroButtonInput()
 			   ShiftPointPhase = 3;
 			}
 		else
-		if(StdCarRpm <= ThirdBuldBulbLimit)
+		if(StdCarRpm <= ThirdBulbLimit)
 			{
 				if(ShiftPointPhase != 4)
 				{
@@ -784,7 +784,7 @@ void GetNitroButtonInput()
 	float ScaleValue;
 	
 	public GUITexture MapIndicatorBarTexture;
-	bool isEightyPercentyDistanceCovered = false;
+	bool isEightyFivePercentDistanceCovered = false;
 	
 	void UpdateMap()
 	{	
@@ -816,18 +816,18 @@ void GetNitroButtonInput()
 			// stays set.
 			if(((GameManagerObj.GetPlayerCarObject().transform.position.z - PlayerCarStartPos.z) / TotalDistance) >= 0.85)
 			{
-					isEightyPercentyDistanceCovered = true;
+					isEightyFivePercentDistanceCovered = true;
 			}
 			
 			
-			if(isEightyPercentyDistanceCovered == true) // SHOW GOOD COMPETITION is about to come
+			if(isEightyFivePercentDistanceCovered == true) // SHOW GOOD COMPETITION is about to come
 			{
 				float Diff = (GameManagerObj.GetPlayerCarObject().transform.position.z - GameManagerObj.GetAiCarObject().transform.position.z);
 				
 				// Plays once, the first time the player leads the AI by more than 1 unit.
-				if(Diff > 1 && (isConditionChecked == false))
+				if(Diff > 1 && (isLeadSoundPlayed == false))
 					{
-					isConditionChecked = true;
+					isLeadSoundPlayed = true;
 					 AudioBuffer[4].Play();  
 					}
 				
@@ -842,6 +842,6 @@ void GetNitroButtonInput()
 		
 	}
 		   
-bool isConditionChecked = false;
+bool isLeadSoundPlayed = false;
 	
 }

@@ -24,17 +24,17 @@ public class PlayerAgent : MonoBehaviour {
 	{
 			Power = CarProperties.BaseCarValues[CarID_].Power;
 		
-		  for(int enguineIndex = 0; enguineIndex < singletonObj.GetEngineLevel(CarID_); enguineIndex++)
+		  for(int engineIndex = 0; engineIndex < singletonObj.GetEngineLevel(CarID_); engineIndex++)
 			{
 				Power += CarProperties.BaseCarValues[CarID_].Power * 0.015f;
 			}
 		  
-		for(int nitroIndex = 0; nitroIndex < singletonObj.GetTurboLevel(CarID_); nitroIndex++)
+		for(int turboIndex = 0; turboIndex < singletonObj.GetTurboLevel(CarID_); turboIndex++)
 			{
 				Power += CarProperties.BaseCarValues[CarID_].Power * 0.007f;
 			}
 		
-			for(int nitroIndex = 0; nitroIndex < singletonObj.GetInt_Ex_Level(CarID_); nitroIndex++)
+			for(int intExIndex = 0; intExIndex < singletonObj.GetInt_Ex_Level(CarID_); intExIndex++)
 			{
 				Power += CarProperties.BaseCarValues[CarID_].Power * 0.003f;
 			}

@@ -86,9 +86,9 @@ public class ResultBoxOpen : MonoBehaviour
       // px on a 1080 px screen.
       Relative_Y_Pos_Inc = Time.deltaTime / ReduceSpeed;
       RelativeHeight = Screen.height * Relative_Y_Pos_Inc;
-      Vector3 R_BottonLine_Pos = BottomLine.transform.position;
-      R_BottonLine_Pos.y = R_BottonLine_Pos.y - Relative_Y_Pos_Inc;
-      BottomLine.transform.position = R_BottonLine_Pos;
+      Vector3 R_BottomLine_Pos = BottomLine.transform.position;
+      R_BottomLine_Pos.y = R_BottomLine_Pos.y - Relative_Y_Pos_Inc;
+      BottomLine.transform.position = R_BottomLine_Pos;
 
       Rect RBoxPixelInset = new Rect ();
       RBoxPixelInset = Box.pixelInset;

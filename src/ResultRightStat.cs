@@ -152,20 +152,20 @@ public class ResultRightStat : MonoBehaviour
   public int GetPerfectStartAmount ()
   {
     if (singletonObj.isPefectStart > 0) {
-      return (int)(GetOtherEelementsReward () * 0.07f);				
+      return (int)(GetOtherElementsReward () * 0.07f);				
     } else
       return 0;
   }
   public int GetPerfectShiftAmount ()
   {
-    return (int)(singletonObj.NumberOfPerfectShifts * (GetOtherEelementsReward () * 0.014f));
+    return (int)(singletonObj.NumberOfPerfectShifts * (GetOtherElementsReward () * 0.014f));
   }
   public int GetGoodShiftAmount ()
   {
-    return (int)(singletonObj.NumberOfGoodShifts * (GetOtherEelementsReward () * 0.012f));
+    return (int)(singletonObj.NumberOfGoodShifts * (GetOtherElementsReward () * 0.012f));
   }
 
-  int GetOtherEelementsReward ()
+  int GetOtherElementsReward ()
   {
     int Amount = 0;
     if (singletonObj.GetUserSelectedMode () == 0) {
