@@ -160,17 +160,17 @@ public class CinematicsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The flag is raised 0.5 s after the fade starts; the returned fade time is not used.
+	/// The flag is raised 0.5 s after the fade starts.
 	/// </summary>
 	IEnumerator FadeOutScreen(){
 		IsFadingOver = false;
-		float fadeTime = FadeRef.BeginFade (1);
+		FadeRef.BeginFade (1);
 		yield return new WaitForSeconds (0.5f);
 		isFadeOut = true;
 	}
 
 	IEnumerator FadeInScreen(){
-		float fadeTime = FadeRef.BeginFade (-1);
+		FadeRef.BeginFade (-1);
 		yield return new WaitForSeconds (0.5f);
 		isFadeIn = true;
 	}

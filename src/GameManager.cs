@@ -78,9 +78,7 @@ public class GameManager : MonoBehaviour {
 	
 	void Start () {
 	
-		AudioBuffer=new AudioSource[1];
-		// Replaces the one-element array. The object needs at least two AudioSources, because
-		// index 1 plays on a loss.
+		// The object needs at least two AudioSources, because index 1 plays on a loss.
 		AudioBuffer = GetComponents<AudioSource>();
 		SetupFinishLines();
 
@@ -272,7 +270,7 @@ public class GameManager : MonoBehaviour {
 	void ActivateHUD()
 	{
 		isHudActivated = true;
-		GameObject Hud = Instantiate(HudObj, new Vector3(0,0,0), PlayerCarSpwanPos.rotation) as GameObject;
+		Instantiate(HudObj, new Vector3(0,0,0), PlayerCarSpwanPos.rotation);
 	}
 
 	private void SetupPlayerCar(){

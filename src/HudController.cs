@@ -92,10 +92,8 @@ public class HudController : MonoBehaviour
 			GearNumText.text = "" + PlayerObj.GetCurrentGearNumber();
 			
 			BackupColor = Pedal.color;
-			AudioBuffer = new AudioSource[5];
-			// GetComponents replaces the array. Indices 0 to 4 are used below, so this object
-			// needs at least five AudioSources: 0 countdown beep, 1 "GO", 2 nitro, 3 shift, 4
-			// near-finish lead.
+			// Indices 0 to 4 are used below, so this object needs at least five AudioSources:
+			// 0 countdown beep, 1 "GO", 2 nitro, 3 shift, 4 near-finish lead.
 			AudioBuffer = GetComponents<AudioSource>();
 			
 		}
@@ -513,7 +511,7 @@ void GetNitroButtonInput()
 			
 							
 			// Create a point to rotate the needle around
-			 Vector2 pivotPoint = new Vector2((float)(Screen.width / 2), (float)Screen.height);
+			 Vector2 pivotPoint = new Vector2(Screen.width / 2, Screen.height);
 			 // Backup the GUI.matrix variable
 			 Matrix4x4 backupMatrix = GUI.matrix;
 			 

@@ -90,8 +90,7 @@ public class ResultBoxOpen : MonoBehaviour
       R_BottomLine_Pos.y = R_BottomLine_Pos.y - Relative_Y_Pos_Inc;
       BottomLine.transform.position = R_BottomLine_Pos;
 
-      Rect RBoxPixelInset = new Rect ();
-      RBoxPixelInset = Box.pixelInset;
+      Rect RBoxPixelInset = Box.pixelInset;
       // Lowering y by the same amount added to height keeps the box's top edge fixed while its
       // bottom follows the line.
       RBoxPixelInset.y = RBoxPixelInset.y - RelativeHeight;

@@ -45,7 +45,6 @@ public class ResultLeftStats : MonoBehaviour
     singletonObj = GameObject.Find ("Singleton").GetComponent<Singleton> ();
     // Every load of this screen counts one more game played.
     singletonObj.SetNumberOfGamesPlayed (singletonObj.GetNumberOfGamesPlayed () + 1);
-    AudioBuffer = new AudioSource[4];
     // Relies on component order: 0 win, 1 lose, 2 counting loop, 3 counting done. At least four
     // AudioSources are needed.
     AudioBuffer = transform.GetComponents<AudioSource> ();

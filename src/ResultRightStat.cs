@@ -29,7 +29,6 @@ public class ResultRightStat : MonoBehaviour
   {
     singletonObj = GameObject.Find ("Singleton").GetComponent<Singleton> ();
     TopHudManagerObj = GameObject.Find ("TopHudManager").GetComponent<TopHudManager> ();
-    AudioBuffer = new AudioSource[2];
     AudioBuffer = transform.GetComponents<AudioSource> ();
     // Replaces the initial 1000 before anything reads it.
     FinalRewardAmount = GetRewardAmount ();
