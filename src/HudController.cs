@@ -163,7 +163,7 @@ void LateUpdate()
 
 bool isCounterPlayed = false;
 Color BackupColor;
-float counter=0;
+float PedalLevel=0;
 private bool isPedalReleased=false;
 
 private bool isCountDownStarted;
@@ -214,8 +214,8 @@ void GetPedalInput()
 					// Began. It fills at 2 per second, so a full rev takes 0.5 s.
 					if((Pedal.HitTest(Input.GetTouch(0).position) == true))
 						{
-							counter+= (Time.deltaTime * 2);
-							if(counter > (1)) counter = 1;			
+							PedalLevel+= (Time.deltaTime * 2);
+							if(PedalLevel > (1)) PedalLevel = 1;			
 									
 						}		
 					
@@ -258,16 +258,16 @@ void GetPedalInput()
 			
 				// Decay only starts after release and runs at 1 per second, so full revs drop to
 				// zero in 1 s. A new Began on the pedal stops it.
-				if((counter > (0)) && (isPedalReleased == true))
+				if((PedalLevel > (0)) && (isPedalReleased == true))
 							{
-								counter-= (Time.deltaTime * 1);
-								if(counter < 0) counter = 0;			
+								PedalLevel-= (Time.deltaTime * 1);
+								if(PedalLevel < 0) PedalLevel = 0;			
 									
 							}
 							
 			// The pedal maps 0..1 onto max RPM; 0.5 on a 7000 max gives 3500. The last value
 			// before launch is handed to SetBurnOutRPM.
-			SetCarRPM(PlayerObj.GetCarMaxRPM() * counter);
+			SetCarRPM(PlayerObj.GetCarMaxRPM() * PedalLevel);
 	}
 	
 //////////////////////////GEARBOX INPUT/////////////////////////////////
